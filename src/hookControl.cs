@@ -1,0 +1,48 @@
+using UnityEngine;
+
+public partial class hookControl : MonoBehaviour 
+{
+	void Update () 
+	{
+		if(Calvin.GetComponent<CalvinControl>().isHooked == true)
+		{
+			GetComponent<SpriteRenderer>().enabled = true;
+			Helper.GetComponent<SpriteRenderer>().enabled = true;
+			float 
+			A = CalvinsHook.transform.position.x - Calvin.transform.position.x;
+			float 
+			B = 0;
+			float 
+			C = CalvinsHook.transform.position.y  - Calvin.transform.position.y;
+			float 
+			D = 1;
+			float 
+			ABCD = A*B + C*D;
+			float dst = Mathf.Sqrt(Mathf.Pow(A,2) + Mathf.Pow(C, 2));
+			float vect = Mathf.Sqrt(Mathf.Pow(B,2) + Mathf.Pow(D, 2));
+			float cosAlpha = ABCD / (dst * vect);
+			// 57.29578 converts radians to degrees. Acos returns 0 to 180, so the side test below
+			// picks the sign.
+			float angle = 57.29578f * Mathf.Acos(cosAlpha);
+			Quaternion quat = transform.rotation;
+			if(Calvin.transform.position.x <= CalvinsHook.transform.position.x)
+			{
+				quat = Quaternion.Euler(0,0,-(angle-180)+90);
+			}
+			else if (Calvin.transform.position.x > CalvinsHook.transform.position.x)
+			{
+				quat = Quaternion.Euler(0,0,angle-90);
+			}
+			// The sprite stretches along x in proportion to the rope length, so it reaches the
+			// anchor.
+			transform.localScale = new Vector3(hookScale*dst, 1, 1);
+			Helper.transform.localScale = new Vector3(dst *circleScale, dst*circleScale, dst*circleScale);
+			transform.rotation = quat;       
+		}
+		else
+		{
+			GetComponent<SpriteRenderer>().enabled = false;
+			Helper.GetComponent<SpriteRenderer>().enabled = false;
+		}
+	}
+}
