@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public partial class CamFollow : MonoBehaviour 
+{
+	public GameObject Calvin;
+	Vector3 flow;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public partial class naviPlatform : MonoBehaviour 
+{
+	public GameObject Calvin, CalvinsHook;
+}
