@@ -29,9 +29,9 @@ public partial class GameControl : MonoBehaviour {
 
 			// The knockback points away from the damage source, with a unit impulse upward.
 			if(dmg_src.x < Calvin.transform.position.x)
-				Calvin.GetComponent<Rigidbody2D>().AddForce(new Vector2(-1, 1),ForceMode2D.Impulse);
+				Calvin.GetComponent<Rigidbody2D>().AddForce(new Vector2(1, 1),ForceMode2D.Impulse);
 			else
-				Calvin.GetComponent<Rigidbody2D>().AddForce(new Vector2 (1,1),ForceMode2D.Impulse );
+				Calvin.GetComponent<Rigidbody2D>().AddForce(new Vector2 (-1,1),ForceMode2D.Impulse );
 			
 
 			DmgImunCalvin = true;

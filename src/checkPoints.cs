@@ -19,14 +19,14 @@ public partial class checkPoints : MonoBehaviour {
 			}
 			// An exact Vector3 comparison (within Unity's small tolerance) stops the animation
 			// once the target is reached.
-			if (transform.position == gotoplace)
+			// The 3 lives are granted once, when the flag has risen.
+			if (Triggered == false && transform.position == gotoplace)
 			{
 				Triggered = true;
+				GameControler.GetComponent<GameControl>().Lives +=3;
 			}
-			// These run on every frame of contact, not once. Lives grow by 3 per frame while the
-			// player stands on the checkpoint.
+			// The revive point follows the player on every frame of contact.
 			GameControler.GetComponent<GameControl>().RevivePos = Calvin.transform.position;
-			GameControler.GetComponent<GameControl>().Lives +=3;
 		}
 	}
 }

@@ -25,4 +25,38 @@ public class JobTests
 		Run(20, KeyCode.D, KeyCode.LeftShift);
 		Assert.Equal(4.55f, Velocity.x, 3);
 	}
+
+	[Fact]
+	public void DamageKnocksAwayFromTheSourceOncePerLanding()
+	{
+		GameControl game = level.Spikes.GetComponent<GameControl>();
+		level.Player.transform.position = new Vector3(0, 3, 0);
+		level.Spikes.SendMessage("ft_calvin_took_dmg", new Vector3(-1, 3, 0));
+		Assert.Equal(9, game.Lives);
+		Assert.True(Velocity.x > 0 && Velocity.y > 0);
+		level.Spikes.SendMessage("ft_calvin_took_dmg", new Vector3(-1, 3, 0));
+		Assert.Equal(9, game.Lives);
+		Run(60);
+		Assert.True(Control.onGround);
+		Vector2 before = Velocity;
+		level.Spikes.SendMessage("ft_calvin_took_dmg", new Vector3(level.Player.transform.position.x + 1, 0, 0));
+		Assert.Equal(8, game.Lives);
+		Assert.Equal(before.x - 1, Velocity.x, 3);
+	}
+
+	[Fact]
+	public void CheckpointRisesAndGrantsLivesOnce()
+	{
+		GameControl game = level.Spikes.GetComponent<GameControl>();
+		level.Player.transform.position = new Vector3(-4, 0.3f, 0);
+		Run(100);
+		Assert.Equal(0.65f, level.Flag.transform.position.y, 4);
+		Assert.True(game.RevivePos == level.Player.transform.position);
+		Assert.Equal(13, game.Lives);
+		level.Player.transform.position = new Vector3(-2, 0.3f, 0);
+		Run(5);
+		level.Player.transform.position = new Vector3(-4, 0.3f, 0);
+		Run(5);
+		Assert.Equal(13, game.Lives);
+	}
 }
