@@ -7,7 +7,7 @@ namespace UnityEngine
 	public static class Scene
 	{
 		// Every component of the scene, in creation order.
-		public static List<Component> components = new List<Component>();
+		internal static List<Component> components = new List<Component>();
 
 		// Begins a new empty scene, with no key held.
 		public static void New()
