@@ -91,14 +91,13 @@ namespace UnityEngine
 	public class Rigidbody2D : Component
 	{
 		public Vector2 velocity;
-		public float mass = 1;
 		internal Vector2 force;
 
-		// A force acts over the next physics step, an impulse at once.
+		// With a mass of 1: a force acts over the next physics step, an impulse at once.
 		public void AddForce(Vector2 f, ForceMode2D mode = ForceMode2D.Force)
 		{
 			if (mode == ForceMode2D.Impulse)
-				velocity = new Vector2(velocity.x + f.x / mass, velocity.y + f.y / mass);
+				velocity = new Vector2(velocity.x + f.x, velocity.y + f.y);
 			else
 				force = new Vector2(force.x + f.x, force.y + f.y);
 		}

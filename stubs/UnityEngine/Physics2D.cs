@@ -28,8 +28,8 @@ namespace UnityEngine
 			foreach (Rigidbody2D body in Scene.components.OfType<Rigidbody2D>())
 			{
 				Vector2 v = body.velocity;
-				v.x += body.force.x / body.mass * step;
-				v.y += (body.force.y / body.mass - 9.81f) * step;
+				v.x += body.force.x * step;
+				v.y += (body.force.y - 9.81f) * step;
 				body.force = new Vector2();
 				BoxCollider2D box = body.GetComponent<BoxCollider2D>();
 				Vector3 p = body.transform.position;
