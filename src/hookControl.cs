@@ -8,19 +8,14 @@ public partial class hookControl : MonoBehaviour
 		{
 			GetComponent<SpriteRenderer>().enabled = true;
 			Helper.GetComponent<SpriteRenderer>().enabled = true;
-			float 
-			A = CalvinsHook.transform.position.x - Calvin.transform.position.x;
-			float 
-			B = 0;
-			float 
-			C = CalvinsHook.transform.position.y  - Calvin.transform.position.y;
-			float 
-			D = 1;
-			float 
-			ABCD = A*B + C*D;
-			float dst = Mathf.Sqrt(Mathf.Pow(A,2) + Mathf.Pow(C, 2));
-			float vect = Mathf.Sqrt(Mathf.Pow(B,2) + Mathf.Pow(D, 2));
-			float cosAlpha = ABCD / (dst * vect);
+			float ropeX = CalvinsHook.transform.position.x - Calvin.transform.position.x;
+			float upX = 0;
+			float ropeY = CalvinsHook.transform.position.y  - Calvin.transform.position.y;
+			float upY = 1;
+			float dot = ropeX*upX + ropeY*upY;
+			float dst = Mathf.Sqrt(Mathf.Pow(ropeX,2) + Mathf.Pow(ropeY, 2));
+			float upLength = Mathf.Sqrt(Mathf.Pow(upX,2) + Mathf.Pow(upY, 2));
+			float cosAlpha = dot / (dst * upLength);
 			// 57.29578 converts radians to degrees. Acos returns 0 to 180, so the side test below
 			// picks the sign.
 			float angle = 57.29578f * Mathf.Acos(cosAlpha);
