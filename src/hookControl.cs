@@ -16,9 +16,8 @@ public partial class hookControl : MonoBehaviour
 			float dst = Mathf.Sqrt(Mathf.Pow(ropeX,2) + Mathf.Pow(ropeY, 2));
 			float upLength = Mathf.Sqrt(Mathf.Pow(upX,2) + Mathf.Pow(upY, 2));
 			float cosAlpha = dot / (dst * upLength);
-			// 57.29578 converts radians to degrees. Acos returns 0 to 180, so the side test below
-			// picks the sign.
-			float angle = 57.29578f * Mathf.Acos(cosAlpha);
+			// Acos returns 0 to 180 degrees, so the side test below picks the sign.
+			float angle = Mathf.Rad2Deg * Mathf.Acos(cosAlpha);
 			Quaternion quat = transform.rotation;
 			if(Calvin.transform.position.x <= CalvinsHook.transform.position.x)
 			{
