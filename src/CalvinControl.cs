@@ -224,7 +224,7 @@ public partial class CalvinControl : MonoBehaviour {
 		// The z of -camera.z makes ScreenToWorldPoint land on the z=0 plane.
 		mousePos = new Vector3 (Input.mousePosition.x, Input.mousePosition.y, -camera.transform.position.z);
 		mousePos = camera.GetComponent<Camera> ().ScreenToWorldPoint (mousePos);
-		rayStart = setRayStart ((Vector2)rayStart, mousePos);
+		rayStart = setRayStart (rayStart, mousePos);
 		Debug.DrawLine(rayStart, mousePos,Color.red);
 		return Physics2D.Linecast (rayStart, mousePos);
 
