@@ -248,13 +248,13 @@ public partial class CalvinControl : MonoBehaviour {
 	{
 		Vector3 rayStart = transform.position;
 		Vector3 mousePos;
-		Vector2 force1 = new Vector2 ();
+		Vector2 toMouse = new Vector2 ();
 		mousePos = new Vector3 (Input.mousePosition.x, Input.mousePosition.y, -camera.transform.position.z);
 		mousePos = camera.GetComponent<Camera> ().ScreenToWorldPoint (mousePos);
-		force1.x = mousePos.x - rayStart.x;
-		force1.y = mousePos.y - rayStart.y;
+		toMouse.x = mousePos.x - rayStart.x;
+		toMouse.y = mousePos.y - rayStart.y;
 		// The pull scales with the distance to the cursor, so farther targets pull harder.
-		GetComponent<Rigidbody2D> ().AddForce (new Vector2(force1.x*hookF, force1.y*hookF));
+		GetComponent<Rigidbody2D> ().AddForce (new Vector2(toMouse.x*hookF, toMouse.y*hookF));
 	}
 	void hookCalvin()
 	{
@@ -267,9 +267,9 @@ public partial class CalvinControl : MonoBehaviour {
 		float  distY = hookY - transform.position.y;
 		// The joint length is set to the current distance, so the swing starts without a jerk. For
 		// an offset of (3,4), the length is 5.
-		float dist = Mathf.Pow(distX,2)  + Mathf.Pow(distY,2);
+		float sqrDist = Mathf.Pow(distX,2)  + Mathf.Pow(distY,2);
 		hook.transform.position = new Vector3 (hookX, hookY, 0);
-		hook.GetComponent<DistanceJoint2D> ().distance = Mathf.Sqrt(dist);
+		hook.GetComponent<DistanceJoint2D> ().distance = Mathf.Sqrt(sqrDist);
 		hook.GetComponent<DistanceJoint2D> ().enabled = true;
 	}
 	void abilityPhysics()
