@@ -13,7 +13,7 @@ public partial class naviPlatform : MonoBehaviour
 		// so the motion is frame-rate dependent.
 		moveGameobjectVec (50, 60f, 13f, 13f, 350);
 	}
-	void moveGameobjectVec(float Sx, float Ex, float Sy, float Ey, float speed)
+	void moveGameobjectVec(float Sx, float Ex, float Sy, float Ey, float steps)
 	{
 		float CurPosX;  
 		float CurPosY;   
@@ -25,12 +25,12 @@ public partial class naviPlatform : MonoBehaviour
 		{
 			if (Sx != Ex) 
 			{
-				CurPosX += (Ex - Sx) / speed;
+				CurPosX += (Ex - Sx) / steps;
 			}
 			// With equal y endpoints there is no vertical step, and toY never turns false.
 			if (Sy != Ey) 
 			{
-				CurPosY += (Ey - Sy) / speed;
+				CurPosY += (Ey - Sy) / steps;
 			}
 			
 			transform.position = new Vector3 (CurPosX, CurPosY, 0);	
@@ -38,13 +38,13 @@ public partial class naviPlatform : MonoBehaviour
 			if (Physics2D.IsTouching(Calvin.GetComponent<BoxCollider2D>(), GetComponent<BoxCollider2D>() )) 
 			{
 				// Moves the touching player by the same step so they ride along without sliding.
-				Calvin.transform.position = new Vector3 ((Ex - Sx) / speed + Calvin.transform.position.x, (Ey - Sy) / speed + Calvin.transform.position.y, 0);
+				Calvin.transform.position = new Vector3 ((Ex - Sx) / steps + Calvin.transform.position.x, (Ey - Sy) / steps + Calvin.transform.position.y, 0);
 			}	
 			
 			// The anchor moves only while it is attached, so a released hook isn't dragged.
 			if (Physics2D.IsTouching(CalvinsHook.GetComponent<BoxCollider2D>(), GetComponent<BoxCollider2D>() ) && Calvin.GetComponent<CalvinControl>().isHooked == true) 
 			{
-				CalvinsHook.transform.position = new Vector3 ((Ex - Sx) / speed + CalvinsHook.transform.position.x, (Ey - Sy) / speed + CalvinsHook.transform.position.y, 0);
+				CalvinsHook.transform.position = new Vector3 ((Ex - Sx) / steps + CalvinsHook.transform.position.x, (Ey - Sy) / steps + CalvinsHook.transform.position.y, 0);
 			}
 			if(transform.position.x > Ex)
 				toX = false;
@@ -55,18 +55,18 @@ public partial class naviPlatform : MonoBehaviour
 		{
 			// On the way back both axes subtract their step without a guard, which is harmless
 			// here since the y step is zero.
-			CurPosX -= (Ex - Sx) / speed;
-			CurPosY -= (Ey - Sy) / speed;
+			CurPosX -= (Ex - Sx) / steps;
+			CurPosY -= (Ey - Sy) / steps;
 			transform.position = new Vector3 (CurPosX, CurPosY, 0);
 			
 			if (Physics2D.IsTouching(Calvin.GetComponent<BoxCollider2D>(), GetComponent<BoxCollider2D>() )) 
 			{
-				Calvin.transform.position = new Vector3 (Calvin.transform.position.x - (Ex - Sx) / speed, Calvin.transform.position.y - (Ey - Sy) / speed, 0);
+				Calvin.transform.position = new Vector3 (Calvin.transform.position.x - (Ex - Sx) / steps, Calvin.transform.position.y - (Ey - Sy) / steps, 0);
 			}
 			
 			if (Physics2D.IsTouching(CalvinsHook.GetComponent<BoxCollider2D>(), GetComponent<BoxCollider2D>() ) && Calvin.GetComponent<CalvinControl>().isHooked == true) 
 			{
-				CalvinsHook.transform.position = new Vector3 (CalvinsHook.transform.position.x - (Ex - Sx) / speed, CalvinsHook.transform.position.y - (Ey - Sy) / speed, 0);
+				CalvinsHook.transform.position = new Vector3 (CalvinsHook.transform.position.x - (Ex - Sx) / steps, CalvinsHook.transform.position.y - (Ey - Sy) / steps, 0);
 			}
 			
 			if(transform.position.x <= Sx)
