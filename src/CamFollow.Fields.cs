@@ -3,5 +3,5 @@ using UnityEngine;
 public partial class CamFollow : MonoBehaviour 
 {
 	public GameObject Calvin;
-	Vector3 flow;
+	Vector3 followPos;
 }

@@ -5,8 +5,8 @@ public partial class CamFollow : MonoBehaviour
 	void Update () 
 	{
 		// Follows with a fixed z offset of 1 behind the player and no smoothing.
-		flow = Calvin.transform.position;
-		flow.z -= 1;
-		transform.position = flow;
+		followPos = Calvin.transform.position;
+		followPos.z -= 1;
+		transform.position = followPos;
 	}
 }
